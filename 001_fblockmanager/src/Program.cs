@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using IWshRuntimeLibrary;
+using fblock.library;
 
 namespace fblock.manager {
 	/// <summary>

@@ -26,6 +26,8 @@ namespace fblock.manager
 
         public static bool Exists(String folder, String name)
         {
+            // A shell folder that the system lacks has an empty path and holds no shortcut.
+            if (String.IsNullOrEmpty(folder)) return false;
             DirectoryInfo path = new DirectoryInfo(folder);
             FileInfo file = new FileInfo(name);
             // The extension is appended, not substituted, so a name "Tool.exe" checks for
@@ -48,6 +50,17 @@ namespace fblock.manager
         /// </summary>
         public static bool Update(String folder, String target, String name, bool create)
         {
+            if (String.IsNullOrEmpty(folder))
+            {
+                // An empty shell folder has nothing to remove, and a shortcut cannot be put there.
+                if (create && reporter != null)
+                {
+                    reporter.Warning("Could not create shortcut \"" + name + "\"!", "FBlockManager", "Shell", "The shell folder is missing.");
+                }
+
+                return !create;
+            }
+
             DirectoryInfo path = new DirectoryInfo(folder);
             FileInfo file = new FileInfo(name);
             String shortcut = path.FullName + Path.DirectorySeparatorChar + file.Name + EXTENSION;

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using fblock.library;
 
 namespace fblock.manager
 {
