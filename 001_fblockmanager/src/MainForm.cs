@@ -377,6 +377,7 @@ namespace fblock.manager
 			// 
 			// menuStrip
 			// 
+			this.menuStrip.Name = "menuStrip";
 			this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.menuOpen,
 			this.menuSave,
@@ -401,12 +402,14 @@ namespace fblock.manager
 			// 
 			// treeView
 			// 
+			this.treeView.Name = "treeView";
 			this.treeView.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.treeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.TreeView_AfterSelect);
 			this.treeView.CurrentProjectChanged += new System.EventHandler<System.EventArgs>(this.TreeView_CurrentProjectChanged);
 			// 
 			// infoPane
 			// 
+			this.infoPane.Name = "infoPane";
 			this.infoPane.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.infoPane.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 8.25F);
 			this.infoPane.Multiline = true;
@@ -416,16 +419,19 @@ namespace fblock.manager
 			// 
 			// treeSplit
 			// 
+			this.treeSplit.Name = "treeSplit";
 			this.treeSplit.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.treeSplit.Panel1.Controls.Add(this.treeView);
 			this.treeSplit.Panel2.Controls.Add(this.infoPane);
 			// 
 			// reportSink
 			// 
+			this.reportSink.Name = "reportSink";
 			this.reportSink.Dock = System.Windows.Forms.DockStyle.Fill;
 			// 
 			// mainSplit
 			// 
+			this.mainSplit.Name = "mainSplit";
 			this.mainSplit.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.mainSplit.Orientation = System.Windows.Forms.Orientation.Horizontal;
 			this.mainSplit.Panel1.Controls.Add(this.treeSplit);
