@@ -40,13 +40,14 @@ namespace fblock.manager {
 				root								= Registry.CurrentUser.OpenSubKey(rootKey, true);
 
 				// The extension key's default value names the program ID. That key holds the
-				// description, the icon and the open command.
-				root.CreateSubKey(extension).SetValue("", programID);
-				root.CreateSubKey(programID).SetValue("", description);
+				// description, the icon and the open command. Each created key is closed at once,
+				// since Mono writes an open key back when it is finalized, even after Remove.
+				using(RegistryKey key = root.CreateSubKey(extension)) key.SetValue("", programID);
+				using(RegistryKey key = root.CreateSubKey(programID)) key.SetValue("", description);
 
 				prog								= root.OpenSubKey(programID, true);
-				prog.CreateSubKey(iconKey).SetValue("", icon, RegistryValueKind.ExpandString);
-				prog.CreateSubKey(openKey).SetValue("", open);
+				using(RegistryKey key = prog.CreateSubKey(iconKey)) key.SetValue("", icon, RegistryValueKind.ExpandString);
+				using(RegistryKey key = prog.CreateSubKey(openKey)) key.SetValue("", open);
 
 				if(reporter != null) {
 					reporter.Message("Project files successful associated.", "FBlockManager", "Registry");

@@ -421,6 +421,7 @@ namespace fblock.manager
 			// 
 			this.treeSplit.Name = "treeSplit";
 			this.treeSplit.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.treeSplit.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
 			this.treeSplit.Panel1.Controls.Add(this.treeView);
 			this.treeSplit.Panel2.Controls.Add(this.infoPane);
 			// 
@@ -433,6 +434,7 @@ namespace fblock.manager
 			// 
 			this.mainSplit.Name = "mainSplit";
 			this.mainSplit.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mainSplit.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
 			this.mainSplit.Orientation = System.Windows.Forms.Orientation.Horizontal;
 			this.mainSplit.Panel1.Controls.Add(this.treeSplit);
 			this.mainSplit.Panel2.Controls.Add(this.reportSink);

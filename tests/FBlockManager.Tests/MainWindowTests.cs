@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using fblock.manager;
 using Xunit;
 
@@ -151,7 +152,7 @@ namespace fblock.tests
             FileMenu("&Save").PerformClick();
             Assert.False(form.Dirty);
             FileMenu("&Close").PerformClick();
-            Assert.Equal(0, Tree.Nodes.Count);
+            Assert.Empty(Tree.Nodes);
             Assert.True(Tree.OpenProject(file));
 
             Assert.Equal(2, Tree.Nodes[0].Nodes.Count);
@@ -197,6 +198,26 @@ namespace fblock.tests
             ProjectSerializer serializer = new ProjectSerializer(null);
             Assert.True(serializer.Deserialize(file));
             Assert.True(serializer.Settings.ProjectEntrys[0].Connected);
+        }
+
+        [Fact]
+        public void SplitDistancesComeFromTheSettingsAndAreSavedOnExit()
+        {
+            ApplicationSettings.Instance.TreeSplitDistance = 150;
+            int treeSplit = 0;
+            WhenOpen("MainForm", window =>
+            {
+                treeSplit = form.TreeSplitDistance;
+                FormControls.Find<SplitContainer>(form, "mainSplit").SplitterDistance = 200;
+                form.Close();
+            });
+
+            Assert.True(Program.Instance.Execute(new CommandLineParser(new string[0])));
+
+            Assert.Equal(150, treeSplit);
+            XElement settings = XElement.Load(ApplicationSettings.Configuration);
+            Assert.Equal("200", settings.Element("MainSplitDistance").Value);
+            Assert.Equal("150", settings.Element("TreeSplitDistance").Value);
         }
 
         [Fact]
