@@ -199,9 +199,12 @@ namespace fblock.manager
 			return true;
 		}
 
-		private void OpenProject(string fullname)
+		/// <summary>
+		/// After an open: modules connect as the settings say, and the project counts as clean.
+		/// </summary>
+		private void ProjectOpened(bool opened)
 		{
-			if (treeView.OpenProject(fullname))
+			if (opened)
 			{
 				treeView.AutoConnect();
 				Dirty = false;
@@ -215,11 +218,11 @@ namespace fblock.manager
 
 			if (File.Exists(commandLineProject))
 			{
-				OpenProject(commandLineProject);
+				ProjectOpened(treeView.OpenProject(commandLineProject));
 			}
 			else if (ApplicationSettings.Instance.AutoOpenLastProject)
 			{
-				OpenProject(ApplicationSettings.Instance.LastProject);
+				ProjectOpened(treeView.OpenProject(ApplicationSettings.Instance.LastProject));
 			}
 		}
 
@@ -262,11 +265,7 @@ namespace fblock.manager
 
 		private void MenuOpen_Click(object sender, EventArgs args)
 		{
-			if (AskSave() && treeView.OpenProject())
-			{
-				treeView.AutoConnect();
-				Dirty = false;
-			}
+			ProjectOpened(AskSave() && treeView.OpenProject());
 		}
 
 		private void MenuRecent_Click(object sender, EventArgs args)
@@ -274,7 +273,7 @@ namespace fblock.manager
 			if (AskSave())
 			{
 				treeView.CloseProject();
-				OpenProject(((ToolStripItem)sender).Text);
+				ProjectOpened(treeView.OpenProject(((ToolStripItem)sender).Text));
 			}
 		}
 
