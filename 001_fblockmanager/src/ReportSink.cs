@@ -632,13 +632,16 @@ namespace fblock.manager
 			// set list count
 			reportListView.VirtualListSize = reportCache.Count;
 
-			// autoscroll
+			reportListView.EndUpdate();
+
+			// autoscroll; it must follow EndUpdate, as Mono's ListView drops a scroll inside the update
 			int itemIndex = reportListView.Items.Count - 1;
 
 			if(itemIndex >= 0 && menuItemAutoscroll.Checked)
 				reportListView.Items[itemIndex].EnsureVisible();
-
-			reportListView.EndUpdate();
+			// Mono keeps the old scroll offset when the list shrinks; bring the rows back into view
+			else if(itemIndex >= 0 && reportListView.TopItem == null)
+				reportListView.Items[0].EnsureVisible();
 
 			// refresh error, warning and message counters
 			btnShowErrors.Text   = String.Format("{0} {1}", countError, errorButtonLabel);

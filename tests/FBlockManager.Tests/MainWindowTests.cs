@@ -181,6 +181,24 @@ namespace fblock.tests
         }
 
         [Fact]
+        public void TheReportListFollowsNewReportsAndKeepsItsRowsAfterAClear()
+        {
+            OpenProject(Enumerable.Range(0, 15).Select(i => Entry(new Point(60, 70), false, false, false)).ToArray());
+            ListView list = form.ReportSink.ReportListView;
+
+            // Auto Scroll is on by default
+            Assert.True(list.VirtualListSize > 40);
+            Assert.True(list.TopItem.Index > 0);
+
+            form.ReportSink.ContextMenuStrip.Items["menuItemAutoscroll"].PerformClick();
+            form.ReportSink.ContextMenuStrip.Items["menuItemClear"].PerformClick();
+            form.ReportSink.Message("after the clear");
+
+            Assert.Equal(1, list.VirtualListSize);
+            Assert.NotNull(list.TopItem);
+        }
+
+        [Fact]
         public void InstanceMessagesGetTheirResultsAndCloseSavesFirst()
         {
             string file = OpenProject(Entry(new Point(60, 70), true, false, false));
