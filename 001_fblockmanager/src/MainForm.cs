@@ -95,6 +95,8 @@ namespace fblock.manager
 			set
 			{
 				dirty = value;
+				if (treeView.Nodes.Count == 0)
+					infoPane.SetFBlock(null);
 				UpdateTitle();
 			}
 		}

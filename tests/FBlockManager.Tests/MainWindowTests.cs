@@ -125,6 +125,9 @@ namespace fblock.tests
             Assert.Contains("Initialization of [FBlock 18193] successful.", Reports());
             Assert.Equal(new Point(60, 70), Module(0).MainForm.Location);
             Assert.Equal("FBlock Manager - project.fblock", form.Text);
+
+            FileMenu("&Close").PerformClick();
+            Assert.Equal("", FormControls.Find<FBlockTextBox>(form, "infoPane").Text);
         }
 
         [Fact]
