@@ -565,8 +565,9 @@ public class ApplicationSettings {
     /// <summary>
     /// When fullpath begins with basepath, strips basepath and one leading separator, e.g.
     /// "C:\app\proj\a.fbp" against "C:\app" gives "proj\a.fbp". The test is a case-sensitive string
-    /// prefix check. Other paths return unchanged, and null or empty gives "". A null or empty
-    /// basepath throws ArgumentException.
+    /// prefix check that ends at a separator, so "C:\app2" is not inside "C:\app". Other paths
+    /// return unchanged, and null or empty gives "". A null or empty basepath throws
+    /// ArgumentException.
     /// </summary>
     public static string RelativePath(string fullpath, string basepath) {
         if (basepath == null || basepath == "") {
@@ -576,7 +577,7 @@ public class ApplicationSettings {
             if (String.IsNullOrEmpty(fullpath)) {
                 return "";
             }
-            else if (fullpath.StartsWith(basepath)) {
+            else if (fullpath.StartsWith(basepath) && (fullpath.Length == basepath.Length || basepath.EndsWith(Path.DirectorySeparatorChar + "") || fullpath[basepath.Length] == Path.DirectorySeparatorChar)) {
                 string fullsub = fullpath.Substring(basepath.Length);
                  
                 if (fullsub.StartsWith(Path.DirectorySeparatorChar + "")) {
@@ -664,7 +665,7 @@ public class ApplicationSettings {
             reader = new StreamReader(filename);
             XmlSerializer serializer = new XmlSerializer(typeof(ApplicationSettings));
             theInstance = (ApplicationSettings) serializer.Deserialize(reader);
-            loaded = true;
+            theInstance.loaded = true;
         }
         catch(Exception) {
             InitializeDefaults();
@@ -690,7 +691,7 @@ public class ApplicationSettings {
             else { 
                 if (mruMaxProjects > 0 && mruProjects.Count >= mruMaxProjects) {
                     // shorten list when exceeding the limit
-                    for (int i = mruMaxProjects - 1; i < mruProjects.Count; i ++) {
+                    for (int i = mruProjects.Count - 1; i >= mruMaxProjects - 1; i --) {
                         mruProjects.RemoveAt(i);
                     }
                 }

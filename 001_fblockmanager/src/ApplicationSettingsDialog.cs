@@ -735,9 +735,9 @@ namespace fblock.manager
 			// Each shell change is made only when the checkbox differs from the current system
 			// state.
 			if (chkAssociateProjectFile.Checked && !FileAssociation.IsAssociated())
-				FileAssociation.Associate(parent.ReportSink);
+				FileAssociation.Associate(parent != null ? parent.ReportSink : null);
 			else if (!chkAssociateProjectFile.Checked && FileAssociation.IsAssociated())
-				FileAssociation.Remove(parent.ReportSink);
+				FileAssociation.Remove(parent != null ? parent.ReportSink : null);
 
 			if (chkPutDesktopShortcut.Checked && !ShellLink.IsOnDesktop(shortcut))
 				ShellLink.AddDesktop(shortcut, executable);
@@ -768,6 +768,7 @@ namespace fblock.manager
 			// The logging dialog's result is copied into settings only on OK.
 			if (dialog.ShowDialog(this) == DialogResult.OK)
 				settings.Logging.Copy(dialog.Settings);
+			dialog.Dispose();
 		}
 
 		/// <summary>

@@ -52,9 +52,10 @@ namespace fblock.manager {
 			get {
 				return color;
 			}
-			// Nothing repaints here; the new colour appears on the next paint.
+			// The button repaints at once with the new colour.
 			set {
 				color							= value;
+				Invalidate();
 			}
 		}
 

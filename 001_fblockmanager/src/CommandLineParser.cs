@@ -104,7 +104,7 @@ namespace fblock.manager {
             input = Remove(input, "/" + option);
             input = Remove(input, opargs);
           } else if (option.ToLower() == OPT_LOGFILE) {
-            logfile = System.IO.Path.GetFullPath(opargs);
+            logfile = opargs == "" ? "" : System.IO.Path.GetFullPath(opargs);
             input = Remove(input, "/" + option);
             input = Remove(input, opargs);
           } else if (option.ToLower() == OPT_OVERWRITE) {

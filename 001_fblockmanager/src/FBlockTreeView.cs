@@ -175,6 +175,10 @@ namespace fblock.manager
 
 					return true;
 				}
+
+				// The files that did load are saved with a project as well.
+				if (rootNode != null && projectSettings == null)
+					projectSettings = new ProjectSettings();
 			}
 
 			Program.Instance.MainForm.Redraw();
@@ -324,8 +328,12 @@ namespace fblock.manager
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				if (reportSinkPanel != null)
+				{
+					reportSinkPanel.Error("Project could not be opened!", "FBlockManager", "Open", ex);
+				}
 			}
 			finally
 			{
@@ -441,8 +449,12 @@ namespace fblock.manager
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				if (reportSinkPanel != null)
+				{
+					reportSinkPanel.Error("Project could not be saved!", "FBlockManager", "Save", ex);
+				}
 			}
 			finally
 			{
@@ -777,7 +789,9 @@ namespace fblock.manager
 			if (selected)
 			{
 				node.Checked = true;
-				node.NodeFont = new Font(node.NodeFont, node.NodeFont.Style | FontStyle.Bold);
+				Font font = node.NodeFont;
+				node.NodeFont = new Font(font, font.Style | FontStyle.Bold);
+				font.Dispose();
 				// Reassigning Text makes the node measure itself again, so the bold font width is
 				// applied.
 				node.Text = node.Text; // this is a partial workaround as the bold font does not immediately show
@@ -785,7 +799,9 @@ namespace fblock.manager
 			else
 			{
 				node.Checked = false;
-				node.NodeFont = new Font(node.NodeFont, node.NodeFont.Style & ~FontStyle.Bold);
+				Font font = node.NodeFont;
+				node.NodeFont = new Font(font, font.Style & ~FontStyle.Bold);
+				font.Dispose();
 				node.Text = node.Text; // this is a partial workaround as the bold font does not immediately show
 			}
 
@@ -997,6 +1013,9 @@ namespace fblock.manager
 			{
 				DoDragDrop(args.Item.ToString(), DragDropEffects.Move);
 			}
+			// The drop has been handled once DoDragDrop returns, so text dropped later from
+			// elsewhere moves no node.
+			dragNode = null;
 		}
 
 		private void FBlockTreeView_DragEnter(object sender, DragEventArgs args)

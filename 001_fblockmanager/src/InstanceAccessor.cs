@@ -37,7 +37,7 @@ internal static class InstanceAccessor {
     
     [DllImport("user32.dll", SetLastError=false)]
     static extern bool EnumWindows(EnumWindowsDelegate callback,
-                                   RequestHelper       helper);
+                                   IntPtr              lParam);
 
     [DllImport("user32.dll", SetLastError=false)]
     static extern int GetWindowText(IntPtr       hWnd, 
@@ -96,12 +96,28 @@ internal static class InstanceAccessor {
 
     //--functionalities-------------------------------------------------------
 
-    private static bool EnumWindowsExecution(IntPtr hWnd, RequestHelper helper) {
+    /// <summary>
+    /// The helper is handed to the callback as a handle, so the callback sets Success on this very
+    /// object and not on a marshaled copy.
+    /// </summary>
+    private static bool EnumWindows(EnumWindowsDelegate callback, RequestHelper helper) {
+        GCHandle handle = GCHandle.Alloc(helper);
+
+        try {
+            return EnumWindows(callback, GCHandle.ToIntPtr(handle));
+        }
+        finally {
+            handle.Free();
+        }
+    }
+
+    private static bool EnumWindowsExecution(IntPtr hWnd, IntPtr lParam) {
         // EnumWindows callback. Returning false stops the enumeration at the first window that
         // gives the expected answer. SendMessage waits until the target window has processed the
         // message. Exceptions are caught, so one window cannot end the search.
-        const int maxWindowChars = 500;
-        bool      result = true;
+        const int     maxWindowChars = 500;
+        bool          result = true;
+        RequestHelper helper = (RequestHelper) GCHandle.FromIntPtr(lParam).Target;
 
         try {
             StringBuilder strTitle = new StringBuilder(maxWindowChars + 1);
@@ -127,7 +143,7 @@ internal static class InstanceAccessor {
     
     //--helper classes--------------------------------------------------------
 
-    delegate bool EnumWindowsDelegate(IntPtr hWnd, RequestHelper helper);
+    delegate bool EnumWindowsDelegate(IntPtr hWnd, IntPtr lParam);
     
     class RequestHelper {
         

@@ -334,6 +334,7 @@ namespace fblock.manager
             {
                 SetFilename(dialog.FileName);
             }
+            dialog.Dispose();
         }
 
         private void chkLogEnabled_CheckedChanged(object sender, EventArgs args)

@@ -298,7 +298,8 @@ namespace fblock.manager {
 					return;
 				}
 
-				// setup application settings
+				// setup application settings; the saved ones are read first, so only these values change
+				ApplicationSettings.Instance.Deserialize();
 				ApplicationSettings.Instance.AutoOpenLastProject	= parser.Autoload;
 				// LastFolderImport becomes the project file's folder, i.e. the executable folder,
 				// not the scanned one.

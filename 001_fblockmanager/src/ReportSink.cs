@@ -273,8 +273,9 @@ namespace fblock.manager
 
 					stream.Flush(); 
 				}
-				catch(Exception)
+				catch(Exception ex)
 				{
+					Error("Export to \"" + fileDialog.FileName + "\" failed!", "FBlockManager", "Export", ex);
 				}
 				finally
 				{
@@ -366,12 +367,13 @@ namespace fblock.manager
 
 		private void ButtonLogging_Click (object sender, EventArgs args)
 		{	
-			// The dialog edits the settings object it is given; they are copied back only when
+			// The dialog edits a copy of the settings it is given; they are copied back only when
 			// confirmed with OK.
 			LoggingDialog settingsForm = new LoggingDialog(ApplicationSettings.Instance.Logging);
 
 			if(settingsForm.ShowDialog(this) == DialogResult.OK)
 				ApplicationSettings.Instance.Logging.Copy(settingsForm.Settings);
+			settingsForm.Dispose();
 		}
 
 		private void AppendList (

@@ -215,13 +215,12 @@ namespace fblock.manager
                 {
                     DirectoryInfo path = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Programs));
                     String folder = path.FullName + Path.DirectorySeparatorChar + group;
-                    // The group folder is deleted only after the shortcut is gone.
-                    // Directory.Delete without recursion throws when the folder still holds other
-                    // entries, and the catch then returns false although the shortcut itself was
-                    // removed.
+                    // The group folder is deleted only after the shortcut is gone, and only when
+                    // it exists and holds no other entries.
                     if (Update(folder, target, name, false))
                     {
-                        Directory.Delete(folder);
+                        if (Directory.Exists(folder) && Directory.GetFileSystemEntries(folder).Length == 0)
+                            Directory.Delete(folder);
                         return true;
                     }
 

@@ -49,6 +49,7 @@ namespace fblock.tests
         [Fact]
         public void InitializeWritesTheProjectAndTheSettings()
         {
+            File.WriteAllText(Path.Combine(folder, "FBlockManager.cfg"), "<ApplicationSettings><MainSplitDistance>321</MainSplitDistance></ApplicationSettings>");
             string output = Run("/initialize /folder modules /project t.fblock /connect /hide");
 
             Assert.Contains("Entry [FBlock 18193 (0x4711)] added to the project.", output);
@@ -59,6 +60,7 @@ namespace fblock.tests
             Assert.False(entry.ShowUI);
             XElement settings = XElement.Load(Path.Combine(folder, "FBlockManager.cfg"));
             Assert.Equal("t.fblock", settings.Element("LastProject").Value);
+            Assert.Equal("321", settings.Element("MainSplitDistance").Value);
         }
 
         [Fact]
@@ -96,6 +98,7 @@ namespace fblock.tests
             Assert.Equal(Path.GetFullPath("m.log"), parser.Logfile);
             Assert.True(parser.Overwrite);
             Assert.Equal("rbs_default.fblock", parser.Project);
+            Assert.False(new CommandLineParser(new[] { "/logfile" }).IsLogging);
         }
     }
 }

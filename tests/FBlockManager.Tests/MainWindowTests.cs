@@ -130,6 +130,38 @@ namespace fblock.tests
             Assert.Equal("", FormControls.Find<FBlockTextBox>(form, "infoPane").Text);
         }
 
+        /// <summary>
+        /// Types the names into the open file dialog and confirms it.
+        /// </summary>
+        private static void WhenFileDialogOpen(string names)
+        {
+            WhenOpen("DialogForm", dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().ElementAt(1).Text = names;
+                dialog.Controls.OfType<Button>().Single(button => button.Text == "Open" || button.Text == "Save").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void AnImportWhereOneFileFailsCanStillBeSaved()
+        {
+            string junk = Path.Combine(folder, "junk.dll");
+            File.WriteAllText(junk, "no assembly");
+            form.Show();
+            WhenFileDialogOpen("\"" + Paths.SampleModule + "\" \"" + junk + "\"");
+            FileMenu("Import from &File...").PerformClick();
+            Assert.Equal("FBlock 18193 (0x4711)", Tree.Nodes[0].Nodes[0].Text);
+
+            string file = Path.Combine(folder, "imported.fblock");
+            WhenFileDialogOpen(file);
+            FileMenu("&Save").PerformClick();
+
+            Assert.Equal("FBlock Manager - imported.fblock", form.Text);
+            ProjectSerializer serializer = new ProjectSerializer(null);
+            Assert.True(serializer.Deserialize(file));
+            Assert.Equal(Paths.SampleModule, Assert.Single(serializer.Settings.ProjectEntrys).Assembly);
+        }
+
         [Fact]
         public void ConnectFromTheTreeMenuMakesTheProjectDirty()
         {
@@ -239,6 +271,8 @@ namespace fblock.tests
             XElement settings = XElement.Load(ApplicationSettings.Configuration);
             Assert.Equal("200", settings.Element("MainSplitDistance").Value);
             Assert.Equal("150", settings.Element("TreeSplitDistance").Value);
+            ApplicationSettings.Instance.Deserialize();
+            Assert.True(ApplicationSettings.Instance.Loaded);
         }
 
         [Fact]
@@ -266,6 +300,24 @@ namespace fblock.tests
             Assert.Equal(Color.Red.ToArgb(), ApplicationSettings.Instance.InfoPaneForeground);
             Assert.False(ApplicationSettings.Instance.Logging.Labels);
             Assert.Equal(Color.Red.ToArgb(), FormControls.Find<FBlockTextBox>(form, "infoPane").ForeColor.ToArgb());
+        }
+
+        [Fact]
+        public void TheSettingsDialogWithoutAParentAssociatesProjectFiles()
+        {
+            ApplicationSettingsDialog dialog = new ApplicationSettingsDialog(null);
+            WhenOpen("ApplicationSettingsDialog", open =>
+            {
+                FormControls.Find<CheckBox>(open, "chkAssociateProjectFile").Checked = true;
+                FormControls.Find<NumericUpDown>(open, "numReportMaxEntries").Value = 500;
+                FormControls.Find<Button>(open, "btnSave").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+
+            Assert.True(FileAssociation.IsAssociated());
+            Assert.Equal(500u, dialog.Settings.ReportMaxEntries);
+            FileAssociation.Remove(null);
         }
 
         [Fact]
