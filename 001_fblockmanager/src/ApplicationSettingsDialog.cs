@@ -689,7 +689,7 @@ namespace fblock.manager
 			chkAssociateProjectFile.Checked = FileAssociation.IsAssociated();
 			chkPutDesktopShortcut.Checked = ShellLink.IsOnDesktop(shortcut);
 			chkAddSendToShortcut.Checked = ShellLink.IsOnSendTo(shortcut);
-			numReportMaxEntries.Value = settings.ReportMaxEntries <= numReportMaxEntries.Maximum ? settings.ReportMaxEntries : (decimal) numReportMaxEntries.Maximum;
+			numReportMaxEntries.Value = settings.ReportMaxEntries <= numReportMaxEntries.Maximum ? settings.ReportMaxEntries : numReportMaxEntries.Maximum;
 		}
 
 		private void btnSave_Click(object sender, EventArgs args)

@@ -62,7 +62,7 @@ namespace fblock.manager {
     /// </summary>
     private void Parse(string[] args) {
       string s = "";
-      foreach (string i in args) s += i + " ";
+      foreach (string arg in args) s += arg + " ";
       input = s.Trim();
 
       char[] cs = s.ToCharArray();

@@ -556,9 +556,7 @@ namespace fblock.manager
 
 			foreach (string filename in filenames)
 			{
-				TreeNode node;
-
-				if ((node = AddItem(filename)) == null)
+				if (AddItem(filename) == null)
 				{
 					error++;
 				}
@@ -1410,8 +1408,7 @@ namespace fblock.manager
 					}
 					else
 					{
-						TreeNode next = node.NextNode;
-						node = next;
+						node = node.NextNode;
 					}
 				}
 

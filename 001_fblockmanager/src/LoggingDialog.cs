@@ -346,7 +346,7 @@ namespace fblock.manager
         {
             if (!String.IsNullOrEmpty((String)txtLogFilename.Tag))
             {
-                tipGeneral.SetToolTip(txtLogFilename, "Folder: " + (String)txtLogFilename.Tag);
+                tipGeneral.SetToolTip(txtLogFilename, "Folder: " + txtLogFilename.Tag);
             }
             else
             {
@@ -371,7 +371,7 @@ namespace fblock.manager
         {
             if (!String.IsNullOrEmpty(txtLogFilename.Text))
             {
-                return (String) txtLogFilename.Tag + txtLogFilename.Text;
+                return txtLogFilename.Tag + txtLogFilename.Text;
             }
             else if (!chkLogEnabled.Checked)
             {

@@ -379,35 +379,35 @@ namespace fblock.manager {
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Message(string description) {
-			Message(description, (string)null, (string)null, (object)null);
+			Message(description, null, null, null);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Message(string description, string source) {
-			Message(description, source, (string)null, (object)null);
+			Message(description, source, null, null);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Message(string description, string source, string category) {
-			Message(description, source, category, (object)null);
+			Message(description, source, category, null);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Message(string description, object additional) {
-			Message(description, (string)null, (string)null, additional);
+			Message(description, null, null, additional);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Message(string description, string source, object additional) {
-			Message(description, source, (string)null, additional);
+			Message(description, source, null, additional);
 		}
 
 		/// <summary>
@@ -426,35 +426,35 @@ namespace fblock.manager {
 		/// Adds a warning to the Log file.
 		/// </summary>
 		public void Warning(string description) {
-			Warning(description, (string)null, (string)null, (object)null);
+			Warning(description, null, null, null);
 		}
 
 		/// <summary>
 		/// Adds a warning to the Log file.
 		/// </summary>
 		public void Warning(string description, string source) {
-			Warning(description, source, (string)null, (object)null);
+			Warning(description, source, null, null);
 		}
 
 		/// <summary>
 		/// Adds a warning to the Log file.
 		/// </summary>
 		public void Warning(string description, string source, string category) {
-			Warning(description, source, category, (object)null);
+			Warning(description, source, category, null);
 		}
 
 		/// <summary>
 		/// Adds a warning to the Log file.
 		/// </summary>
 		public void Warning(string description, object additional) {
-			Warning(description, (string)null, (string)null, additional);
+			Warning(description, null, null, additional);
 		}
 
 		/// <summary>
 		/// Adds a warning to the Log file.
 		/// </summary>
 		public void Warning(string description, string source, object additional) {
-			Warning(description, source, (string)null, additional);
+			Warning(description, source, null, additional);
 		}
 
 		/// <summary>
@@ -472,35 +472,35 @@ namespace fblock.manager {
 		/// Adds an error to the Log file.
 		/// </summary>
 		public void Error(string description) {
-			Error(description, (string)null, (string)null, (object)null);
+			Error(description, null, null, null);
 		}
 
 		/// <summary>
 		/// Adds an error to the Log file.
 		/// </summary>
 		public void Error(string description, string source) {
-			Error(description, source, (string)null, (object)null);
+			Error(description, source, null, null);
 		}
 
 		/// <summary>
 		/// Adds an error to the Log file.
 		/// </summary>
 		public void Error(string description, string source, string category) {
-			Error(description, source, category, (object)null);
+			Error(description, source, category, null);
 		}
 
 		/// <summary>
 		/// Adds an error to the Log file.
 		/// </summary>
 		public void Error(string description, object additional) {
-			Error(description, (string)null, (string)null, additional);
+			Error(description, null, null, additional);
 		}
 
 		/// <summary>
 		/// Adds an error to the Log file.
 		/// </summary>
 		public void Error(string description, string source, object additional) {
-			Error(description, source, (string)null, additional);
+			Error(description, source, null, additional);
 		}
 
 		/// <summary>
@@ -518,35 +518,35 @@ namespace fblock.manager {
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Debug(string description) {
-			Debug(description, (string)null, (string)null, (object)null);
+			Debug(description, null, null, null);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Debug(string description, string source) {
-			Debug(description, source, (string)null, (object)null);
+			Debug(description, source, null, null);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Debug(string description, string source, string category) {
-			Debug(description, source, category, (object)null);
+			Debug(description, source, category, null);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Debug(string description, object additional) {
-			Debug(description, (string)null, (string)null, additional);
+			Debug(description, null, null, additional);
 		}
 
 		/// <summary>
 		/// Adds a message to the Log file.
 		/// </summary>
 		public void Debug(string description, string source, object additional) {
-			Debug(description, source, (string)null, additional);
+			Debug(description, source, null, additional);
 		}
 
 		/// <summary>

@@ -298,10 +298,10 @@ namespace fblock.manager
 			UpdateAutoscrollButton();
 
 			// This is the last visible row of the virtual list, or -1 when it is empty.
-			int itemCount = reportListView.Items.Count - 1;
+			int itemIndex = reportListView.Items.Count - 1;
 
-			if(itemCount >= 0 && menuItemAutoscroll.Checked)
-				reportListView.Items[itemCount].EnsureVisible();
+			if(itemIndex >= 0 && menuItemAutoscroll.Checked)
+				reportListView.Items[itemIndex].EnsureVisible();
 		}
 
 		private void FilterError_Click (object sender, EventArgs args)
