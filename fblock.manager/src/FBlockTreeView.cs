@@ -1117,9 +1117,9 @@ namespace fblock.manager
 			menuDeselectAll.Enabled = nodeAvailable;
 			menuRemove.Enabled = nodeAvailable;
 
-			menuRemoveCurrent.Enabled = nodeAvailable && nodeSelected;
-			menuSelect.Enabled = nodeAvailable && nodeSelected;
-			menuDeselect.Enabled = nodeAvailable && nodeSelected;
+			menuRemoveCurrent.Enabled = nodeAvailable && selectionAvailable && nodeSelected;
+			menuSelect.Enabled = nodeAvailable && selectionAvailable && nodeSelected;
+			menuDeselect.Enabled = nodeAvailable && selectionAvailable && nodeSelected;
 
 			menuConnectCurrent.Enabled = selectionAvailable && nodeSelected;
 			menuDisconnectCurrent.Enabled = selectionAvailable && nodeSelected;
@@ -1393,6 +1393,7 @@ namespace fblock.manager
 				}
 
 				DelItem(SelectedNode);
+				SelectedNode = select;
 
 				return;
 			}

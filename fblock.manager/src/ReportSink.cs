@@ -639,9 +639,12 @@ namespace fblock.manager
 			// autoscroll; it must follow EndUpdate, as Mono's ListView drops a scroll inside the update
 			int itemIndex = reportListView.Items.Count - 1;
 
-			if(itemIndex >= 0 && menuItemAutoscroll.Checked)
-				reportListView.Items[itemIndex].EnsureVisible();
 			// Mono keeps the old scroll offset when the list shrinks; bring the rows back into view
+			if(itemIndex >= 0 && menuItemAutoscroll.Checked)
+			{
+				reportListView.Items[0].EnsureVisible();
+				reportListView.Items[itemIndex].EnsureVisible();
+			}
 			else if(itemIndex >= 0 && reportListView.TopItem == null)
 				reportListView.Items[0].EnsureVisible();
 

@@ -225,12 +225,32 @@ namespace fblock.tests
             Assert.True(list.VirtualListSize > 40);
             Assert.True(list.TopItem.Index > 0);
 
+            // a scrolled list that shrinks shows its rows from the top
+            ApplicationSettings.Instance.ReportMaxEntries = 5;
+            form.ReportSink.ApplicationSettingsChanged();
+            Assert.Equal(5, list.VirtualListSize);
+            Assert.Equal(0, list.TopItem.Index);
+
             form.ReportSink.ContextMenuStrip.Items["menuItemAutoscroll"].PerformClick();
             form.ReportSink.ContextMenuStrip.Items["menuItemClear"].PerformClick();
             form.ReportSink.Message("after the clear");
 
             Assert.Equal(1, list.VirtualListSize);
             Assert.NotNull(list.TopItem);
+        }
+
+        [Fact]
+        public void RemovingTheLastModuleLeavesANodeCurrentForSelect()
+        {
+            OpenProject(Entry(new Point(60, 70), false, false, false), Entry(new Point(80, 90), false, false, false));
+            Tree.SelectedNode = Tree.Nodes[0].Nodes[1];
+
+            ToolStripMenuItem remove = (ToolStripMenuItem)Tree.ContextMenuStrip.Items["menuRemove"];
+            remove.DropDownItems["menuRemoveCurrent"].PerformClick();
+
+            Assert.Single(Tree.Nodes[0].Nodes);
+            Assert.NotNull(Tree.SelectedNode);
+            Tree.ContextMenuStrip.Items["menuSelect"].PerformClick();
         }
 
         [Fact]
