@@ -1117,9 +1117,9 @@ namespace fblock.manager
 			menuDeselectAll.Enabled = nodeAvailable;
 			menuRemove.Enabled = nodeAvailable;
 
-			menuRemoveCurrent.Enabled = nodeAvailable && selectionAvailable && nodeSelected;
-			menuSelect.Enabled = nodeAvailable && selectionAvailable && nodeSelected;
-			menuDeselect.Enabled = nodeAvailable && selectionAvailable && nodeSelected;
+			menuRemoveCurrent.Enabled = selectionAvailable && nodeSelected;
+			menuSelect.Enabled = selectionAvailable && nodeSelected;
+			menuDeselect.Enabled = selectionAvailable && nodeSelected;
 
 			menuConnectCurrent.Enabled = selectionAvailable && nodeSelected;
 			menuDisconnectCurrent.Enabled = selectionAvailable && nodeSelected;
