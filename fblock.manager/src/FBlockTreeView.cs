@@ -1078,6 +1078,12 @@ namespace fblock.manager
 
 		private void ContextMenu_Opening(object sender, CancelEventArgs args)
 		{
+			// The right-clicked node becomes current before the items are worked out. Mono opens
+			// the menu before it raises NodeMouseClick.
+			TreeNode clickedNode = GetNodeAt(PointToClient(Cursor.Position));
+			if (clickedNode != null)
+				SelectedNode = clickedNode;
+
 			// determine enabled features
 
 			bool nodeAvailable = false;

@@ -254,6 +254,24 @@ namespace fblock.tests
         }
 
         [Fact]
+        public void ARightClickOnTheRootLeavesItInTheTree()
+        {
+            OpenProject(Enumerable.Range(0, 3).Select(i => Entry(new Point(60, 70), false, false, false)).ToArray());
+            Tree.SelectedNode = Tree.Nodes[0].Nodes[1];
+
+            // the menu opens where the pointer is, on the root node
+            Point root = Tree.PointToScreen(Tree.Nodes[0].Bounds.Location + new Size(5, 5));
+            Cursor.Position = root;
+            Tree.ContextMenuStrip.Show(root);
+            ToolStripMenuItem remove = (ToolStripMenuItem)Tree.ContextMenuStrip.Items["menuRemove"];
+            remove.DropDownItems["menuRemoveCurrent"].PerformClick();
+            Tree.ContextMenuStrip.Close();
+
+            Assert.Equal(1, Tree.Nodes.Count);
+            Assert.Equal(3, Tree.Nodes[0].Nodes.Count);
+        }
+
+        [Fact]
         public void InstanceMessagesGetTheirResultsAndCloseSavesFirst()
         {
             string file = OpenProject(Entry(new Point(60, 70), true, false, false));
